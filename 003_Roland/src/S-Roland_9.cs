@@ -36,7 +36,7 @@ namespace Roland
 			 }
 		}
 	}
-	public class B_Roland_9_S : Buff
+	public class B_Roland_9_S : Buff, IP_Hit
     {
 		public override void Init()
 		{
