@@ -114,6 +114,8 @@ public class SkillTests
             Assert.Equal((0f, 0f, 0), (ex.PlusSkillStat.cri, ex.PlusSkillStat.PlusCriDmg, ex.PlusPerStat.Damage));
             ((IP_DamageChange)ex).DamageChange(skill, marked, 100, ref cri, false);
             Assert.Equal((10f, 25f, damage), (ex.PlusSkillStat.cri, ex.PlusSkillStat.PlusCriDmg, ex.PlusPerStat.Damage));
+            ((IP_DamageChange)ex).DamageChange(skill, plain, 100, ref cri, false);
+            Assert.Equal((0f, 0f, 0), (ex.PlusSkillStat.cri, ex.PlusSkillStat.PlusCriDmg, ex.PlusPerStat.Damage));
             Game.Use(skill, plain);
             Assert.Equal(next, b.AllyTeam.Skills.LastOrDefault()?.MySkill.Key);
             skill = b.AllyTeam.Skills.LastOrDefault();

@@ -53,8 +53,8 @@ namespace Roland
 			else flag = 0;
 		}
 		/// <summary>
-		/// On a multi-target use, the first kill queues the follow-up instead, and the next kill
-		/// resets the flag.
+		/// On a multi-target use, the first kill queues the follow-up instead, and later kills
+		/// queue none.
 		/// </summary>
 		public override void SkillKill(SkillParticle SP)
 		{
@@ -70,7 +70,6 @@ namespace Roland
 				BattleSystem.DelayInput(PlusHit(skill));
 				flag = 1;
 			}
-			else flag = 0;
 		}
 		public IEnumerator PlusHit(Skill AttackSkill)
 		{

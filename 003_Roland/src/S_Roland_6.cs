@@ -18,8 +18,8 @@ namespace Roland
             BattleSystem.instance.AllyTeam.Add(skill, true);
         }
         /// <summary>
-        /// The bonus is assigned rather than added, so repeated calls do not stack it. It stays set
-        /// after a marked target, even against an unmarked one.
+        /// The bonus is assigned rather than added, so repeated calls do not stack it. An unmarked
+        /// target sets it back to 0.
         /// </summary>
         public int DamageChange(Skill SkillD, BattleChar Target, int Damage, ref bool Cri, bool View)
         {
@@ -28,6 +28,12 @@ namespace Roland
                 PlusSkillStat.cri = 10f;
                 PlusSkillStat.PlusCriDmg = 25f;
                 PlusPerStat.Damage = 25;
+            }
+            else
+            {
+                PlusSkillStat.cri = 0f;
+                PlusSkillStat.PlusCriDmg = 0f;
+                PlusPerStat.Damage = 0;
             }
             return Damage;
         }
@@ -48,6 +54,12 @@ namespace Roland
                 PlusSkillStat.PlusCriDmg = 25f;
                 PlusPerStat.Damage = 25;
             }
+            else
+            {
+                PlusSkillStat.cri = 0f;
+                PlusSkillStat.PlusCriDmg = 0f;
+                PlusPerStat.Damage = 0;
+            }
             return Damage;
         }
     }
@@ -67,6 +79,12 @@ namespace Roland
                 // The last link in the chain gets +15% damage against marked targets, where the
                 // first two get +25%.
                 PlusPerStat.Damage = 15;
+            }
+            else
+            {
+                PlusSkillStat.cri = 0f;
+                PlusSkillStat.PlusCriDmg = 0f;
+                PlusPerStat.Damage = 0;
             }
             return Damage;
         }

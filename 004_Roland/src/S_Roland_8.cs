@@ -50,7 +50,7 @@ namespace Roland
         public override void SkillKill(SkillParticle SP)
         {
             base.SkillKill(SP);
-            // A kill right after a single-target use finds flag set and only clears it, so one
+            // A kill right after a single-target use finds flag set and queues nothing, so one
             // skill use never queues two extra hits.
             if (flag == 0)
             {
@@ -64,8 +64,6 @@ namespace Roland
                 Plus.FreeUse = true; BattleSystem.DelayInput(PlusHit(Plus));
                 flag = 1;
             }
-            else
-                flag = 0;
         }
         public IEnumerator PlusHit(Skill AttackSkill)
         {
