@@ -14,7 +14,7 @@ namespace Roland
         }
         public void SkillUse(Skill SkillD, List<BattleChar> Targets)
         {
-            if (SkillD.IsHeal == true || SkillD.IsDamage == true)
+            if (SkillD.IsHeal || SkillD.IsDamage)
             {
                 // Stacks are added only while MyChar is set.
                 if (this.MyChar != null)

@@ -10,10 +10,9 @@ namespace Roland
         public override void Init()
         {
             base.Init();
-            PassiveBase passiveBase = this;
             // Damage goes on the per-stat bonus, defense on the flat bonus.
-            passiveBase.PlusPerStat.Damage = -20;
-            passiveBase.PlusStat.def = -20;
+            PlusPerStat.Damage = -20;
+            PlusStat.def = -20;
         }
         
         public void SkillUseAfter(Skill SkillD)

@@ -20,15 +20,13 @@ namespace Roland
 			List<Skill> list = new List<Skill>();
 			foreach (Skill skill in BattleSystem.instance.AllyTeam.Skills)
 			{
-				bool flag = skill.IsDamage && skill.MySkill.KeyID != "S_Roland_1" && !skill.NotCount;
-				if (flag)
+				if (skill.IsDamage && skill.MySkill.KeyID != "S_Roland_1" && !skill.NotCount)
 				{
 					list.Add(skill);
 				}
 			}
 			// With no eligible skill in hand, nothing is marked.
-			bool flag2 = list.Count != 0;
-			if (flag2)
+			if (list.Count != 0)
 			{
 				list.Random<Skill>().NotCount = true;
 			}

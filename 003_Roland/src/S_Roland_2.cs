@@ -20,7 +20,7 @@ namespace Roland
 		{
 			// Triggers only on a single-target hit for at least 1 damage against the other side.
 			// Follow-ups and free skills are excluded, so the extra hit can't retrigger itself.
-			if (SP.ALLTARGET.Count == 1 && !SP.SkillData.PlusHit && DMG >= 1 && !SP.SkillData.FreeUse  && !(SP.UseStatus.Info.Ally == hit.Info.Ally))
+			if (SP.ALLTARGET.Count == 1 && !SP.SkillData.PlusHit && DMG >= 1 && !SP.SkillData.FreeUse  && SP.UseStatus.Info.Ally != hit.Info.Ally)
 			{
 				Skill skill = Skill.TempSkill("S_Roland_2_Plus", Usestate_L, BChar.MyTeam);
 				skill.PlusHit = true;

@@ -13,7 +13,7 @@ namespace Roland
         public override void Init()
         {
             // Barrier equals 50% of the caster's attack, for example 40 atk gives a 20 barrier.
-            BarrierHP += (int)(Misc.PerToNum(Usestate_L.GetStat.atk*1f, 50f));
+            BarrierHP += (int)Misc.PerToNum(Usestate_L.GetStat.atk, 50f);
             base.Init();
         }
     }
@@ -42,7 +42,7 @@ namespace Roland
         /// </summary>
         public void Hit(SkillParticle SP, int Dmg, bool Cri)
         {
-            if (!(SP.UseStatus.Info.Ally == BChar.Info.Ally))
+            if (SP.UseStatus.Info.Ally != BChar.Info.Ally)
             {
                 SelfStackDestroy();
             }

@@ -43,7 +43,7 @@ namespace Roland
 				Skill_Extended skill_Extended = new Skill_Extended();
 				// The follow-up loses half of its own DMG_Per. For example, 100 DMG_Per gives -50%
 				// damage.
-				skill_Extended.PlusSkillPerStat.Damage = -(int)Misc.PerToNum((float)skill.MySkill.Effect_Target.DMG_Per, 50f);
+				skill_Extended.PlusSkillPerStat.Damage = -(int)Misc.PerToNum(skill.MySkill.Effect_Target.DMG_Per, 50f);
 				skill.ExtendedAdd(skill_Extended);
 				skill.isExcept = true;
 				skill.FreeUse = true;
@@ -63,7 +63,7 @@ namespace Roland
 			{
 				Skill skill = Skill.TempSkill("S_Roland_8_Plus", BChar, BChar.MyTeam);
 				Skill_Extended skill_Extended = new Skill_Extended();
-				skill_Extended.PlusSkillPerStat.Damage = -(int)Misc.PerToNum((float)skill.MySkill.Effect_Target.DMG_Per, 50f);
+				skill_Extended.PlusSkillPerStat.Damage = -(int)Misc.PerToNum(skill.MySkill.Effect_Target.DMG_Per, 50f);
 				skill.ExtendedAdd(skill_Extended);
 				skill.isExcept = true;
 				skill.FreeUse = true;

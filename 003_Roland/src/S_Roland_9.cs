@@ -45,7 +45,7 @@ namespace Roland
 		}
 		public void Hit(SkillParticle SP, int Dmg, bool Cri)
 		{
-			if (!(SP.UseStatus.Info.Ally == BChar.Info.Ally))
+			if (SP.UseStatus.Info.Ally != BChar.Info.Ally)
 			{
 				SelfStackDestroy();
 			}

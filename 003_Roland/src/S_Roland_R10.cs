@@ -47,10 +47,9 @@ namespace Roland
         public override void SkillUseSingle(Skill SkillD, List<BattleChar> Targets)
         {
             base.SkillUseSingle(SkillD, Targets);
-            int num = 1;
             // Each stack above 1 queues one extra hit and consumes itself. For example, 4 stacks
             // fire 3 hits and leave 1.
-            while (num < BChar.BuffReturn("B_Roland_Rare_S", false).StackNum)
+            while (BChar.BuffReturn("B_Roland_Rare_S", false).StackNum > 1)
             {
                 BattleSystem.DelayInput(Damage(Targets[0]));
                 BChar.BuffReturn("B_Roland_Rare_S", false).SelfStackDestroy();
@@ -76,7 +75,7 @@ namespace Roland
                 Skill_Extended Temp = new Skill_Extended();
                 // Each extra hit ramps its bonus by 15% of base DMG_Per. With DMG_Per 100, hits
                 // get +15, +30, +45.
-                Temp.PlusSkillPerStat.Damage = (int)Misc.PerToNum((float)Tempskill.MySkill.Effect_Target.DMG_Per, 15f * releasetime);
+                Temp.PlusSkillPerStat.Damage = (int)Misc.PerToNum(Tempskill.MySkill.Effect_Target.DMG_Per, 15f * releasetime);
                 Tempskill.FreeUse = true;
                 Tempskill.PlusHit = true;
                 Temp.PlusSkillStat.Penetration = 50f;
