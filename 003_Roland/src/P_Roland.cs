@@ -46,37 +46,37 @@ namespace Roland
         }
         public override void SkillUseSingle(Skill SkillD, List<BattleChar> Targets)
         {
-			List<GDESkillData> list = new List<GDESkillData>();
+			List<GDESkillData> pool = new List<GDESkillData>();
             foreach (GDESkillData gdeskillData in PlayData.ALLSKILLLIST)
             {
                 // The candidate pool is the target's own skills, so choosing an ally offers that
                 // ally's skills rather than this character's.
                 if (gdeskillData.User == Targets[0].Info.KeyData)
                 {
-                    list.Add(gdeskillData);
+                    pool.Add(gdeskillData);
                 }
             }
-			List <GDESkillData> list2 = new List<GDESkillData>();
-			int num = 3;
+			List <GDESkillData> picked = new List<GDESkillData>();
+			int choiceCount = 3;
 			// B_Roland_LucyD_S widens the offer from 3 to 9 choices and is used up by this one
 			// cast.
 			if (this.BChar.BuffFind("B_Roland_LucyD_S", false))
 			{
-				num = 9;
+				choiceCount = 9;
 				this.BChar.BuffReturn("B_Roland_LucyD_S", false).SelfDestroy();
 			}
-			list2.AddRange(list.Random<GDESkillData>(num));
-			List<Skill> list3 = new List<Skill>();
-            foreach(GDESkillData gdeskillData in list2)
+			picked.AddRange(pool.Random<GDESkillData>(choiceCount));
+			List<Skill> choices = new List<Skill>();
+            foreach(GDESkillData gdeskillData in picked)
             {
                 Skill skill = Skill.TempSkill(gdeskillData.Key, Targets[0], Targets[0].MyTeam);
                 skill.isExcept = true;
                 // Generated skills are excluded and set to delete automatically, so they stay
                 // temporary.
                 skill.AutoDelete = 1;
-                list3.Add(skill);
+                choices.Add(skill);
             }
-            BattleSystem.DelayInput(BattleSystem.I_OtherSkillSelect(list3, new SkillButton.SkillClickDel(Skillbutton), I2.Loc.ScriptLocalization.System_SkillSelect.CreateSkill, false, true, true, false, true));
+            BattleSystem.DelayInput(BattleSystem.I_OtherSkillSelect(choices, new SkillButton.SkillClickDel(Skillbutton), I2.Loc.ScriptLocalization.System_SkillSelect.CreateSkill, false, true, true, false, true));
         }
         public void Skillbutton(SkillButton mybutton)//스킬선택지에서 선택시 작동함.
         {

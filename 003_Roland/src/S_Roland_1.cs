@@ -17,18 +17,18 @@ namespace Roland
 		public override void SkillUseSingle(Skill SkillD, List<BattleChar> Targets)
 		{
 			base.SkillUseSingle(SkillD, Targets);
-			List<Skill> list = new List<Skill>();
+			List<Skill> candidates = new List<Skill>();
 			foreach (Skill skill in BattleSystem.instance.AllyTeam.Skills)
 			{
 				if (skill.IsDamage && skill.MySkill.KeyID != "S_Roland_1" && !skill.NotCount)
 				{
-					list.Add(skill);
+					candidates.Add(skill);
 				}
 			}
 			// With no eligible skill in hand, nothing is marked.
-			if (list.Count != 0)
+			if (candidates.Count != 0)
 			{
-				list.Random<Skill>().NotCount = true;
+				candidates.Random<Skill>().NotCount = true;
 			}
 		}
 	}

@@ -13,7 +13,7 @@ namespace Roland
 		/// <summary>
 		/// 1 means a follow-up was already queued this cast, so SkillKill won't queue a second one.
 		/// </summary>
-		private int flag;
+		private int followUpQueued;
 		public override void Init()
 		{
 			base.Init();
@@ -36,7 +36,7 @@ namespace Roland
 		public override void SkillUseSingle(Skill SkillD, List<BattleChar> Targets)
 		{
 		    base.SkillUseSingle(SkillD, Targets);
-			flag = 0;
+			followUpQueued = 0;
 			if (Targets.Count == 1)
 			{
 				Skill skill = Skill.TempSkill("S_Roland_8_Plus", BChar, BChar.MyTeam);
@@ -48,9 +48,9 @@ namespace Roland
 				skill.isExcept = true;
 				skill.FreeUse = true;
 				BattleSystem.DelayInput(PlusHit(skill));
-				flag = 1;
+				followUpQueued = 1;
 			}
-			else flag = 0;
+			else followUpQueued = 0;
 		}
 		/// <summary>
 		/// On a multi-target use, the first kill queues the follow-up instead, and later kills
@@ -59,7 +59,7 @@ namespace Roland
 		public override void SkillKill(SkillParticle SP)
 		{
 			base.SkillKill(SP);
-			if (flag == 0)
+			if (followUpQueued == 0)
 			{
 				Skill skill = Skill.TempSkill("S_Roland_8_Plus", BChar, BChar.MyTeam);
 				Skill_Extended skill_Extended = new Skill_Extended();
@@ -68,7 +68,7 @@ namespace Roland
 				skill.isExcept = true;
 				skill.FreeUse = true;
 				BattleSystem.DelayInput(PlusHit(skill));
-				flag = 1;
+				followUpQueued = 1;
 			}
 		}
 		public IEnumerator PlusHit(Skill AttackSkill)

@@ -22,15 +22,15 @@ namespace Roland
         /// </summary>
         public override void BattleStartDeck(List<Skill> Skills_Deck)
         {
-            List<Skill> list = new List<Skill>();
+            List<Skill> copiesInDeck = new List<Skill>();
             foreach (Skill skill in BChar.MyTeam.Skills_Deck)
             {
                 if (skill.MySkill.KeyID == "S_Roland_R10")
                 {
-                    list.Add(skill);
+                    copiesInDeck.Add(skill);
                 }
             }
-            if (list.Count != 0)
+            if (copiesInDeck.Count != 0)
             {
                 foreach (BattleChar battleChar in BattleSystem.instance.AllyTeam.AliveChars)
                 {
@@ -55,9 +55,9 @@ namespace Roland
                 BChar.BuffReturn("B_Roland_Rare_S", false).SelfStackDestroy();
             }
             // Resets the damage ramp for queued hits, which run after this method returns.
-            releasetime = 1;
+            rampStep = 1;
         }
-        private int releasetime = 0;
+        private int rampStep = 0;
         public IEnumerator Damage(BattleChar Target)
         {
             List<string> Skill_Roland_Particle = new List<string>() 
@@ -75,7 +75,7 @@ namespace Roland
                 Skill_Extended Temp = new Skill_Extended();
                 // Each extra hit ramps its bonus by 15% of base DMG_Per. With DMG_Per 100, hits
                 // get +15, +30, +45.
-                Temp.PlusSkillPerStat.Damage = (int)Misc.PerToNum(Tempskill.MySkill.Effect_Target.DMG_Per, 15f * releasetime);
+                Temp.PlusSkillPerStat.Damage = (int)Misc.PerToNum(Tempskill.MySkill.Effect_Target.DMG_Per, 15f * rampStep);
                 Tempskill.FreeUse = true;
                 Tempskill.PlusHit = true;
                 Temp.PlusSkillStat.Penetration = 50f;
@@ -89,7 +89,7 @@ namespace Roland
                 {
                     this.BChar.ParticleOut(this.MySkill, Tempskill, Target);
                 }
-                releasetime++;
+                rampStep++;
             }
 
 

@@ -17,27 +17,27 @@ namespace Roland
         }
         public override void SkillUseSingle(Skill SkillD, List<BattleChar> Targets)
         {
-			List<GDESkillData> list = new List<GDESkillData>();
+			List<GDESkillData> pool = new List<GDESkillData>();
             foreach (GDESkillData gdeskillData in PlayData.ALLSKILLLIST)
             {
                 if (gdeskillData.User == BChar.Info.KeyData)
                 {
-                    list.Add(gdeskillData);
+                    pool.Add(gdeskillData);
                 }
             }
-			List <GDESkillData> list2 = new List<GDESkillData>();
-			int num = 3;
+			List <GDESkillData> picked = new List<GDESkillData>();
+			int choiceCount = 3;
 			// Offers 3 random skills from this character's own pool; unlike S_Roland_P, the
 			// choices don't auto-delete.
-			list2.AddRange(list.Random<GDESkillData>(num));
-			List<Skill> list3 = new List<Skill>();
-            foreach(GDESkillData gdeskillData in list2)
+			picked.AddRange(pool.Random<GDESkillData>(choiceCount));
+			List<Skill> choices = new List<Skill>();
+            foreach(GDESkillData gdeskillData in picked)
             {
                 Skill skill = Skill.TempSkill(gdeskillData.Key, BChar, BChar.MyTeam);
                 skill.isExcept = true;
-                list3.Add(skill);
+                choices.Add(skill);
             }
-            BattleSystem.DelayInput(BattleSystem.I_OtherSkillSelect(list3, new SkillButton.SkillClickDel(Skillbutton), I2.Loc.ScriptLocalization.System_SkillSelect.CreateSkill, false, true, true, false, true));
+            BattleSystem.DelayInput(BattleSystem.I_OtherSkillSelect(choices, new SkillButton.SkillClickDel(Skillbutton), I2.Loc.ScriptLocalization.System_SkillSelect.CreateSkill, false, true, true, false, true));
         }
         public void Skillbutton(SkillButton mybutton)//스킬선택지에서 선택시 작동함.
         {

@@ -8,7 +8,7 @@ namespace Roland
 {
     public class S_Roland_8 : Skill_Extended
     {
-        int flag;
+        int followUpQueued;
         public override void Init()
         {
             base.Init();
@@ -26,7 +26,7 @@ namespace Roland
         public override void SkillUseSingle(Skill SkillD, List<BattleChar> Targets)
         {
             base.SkillUseSingle(SkillD, Targets);
-            flag = 0;
+            followUpQueued = 0;
             if (Targets.Count == 1)
             {
                 Skill Plus = Skill.TempSkill("S_Roland_8_Plus", BChar, BChar.MyTeam);
@@ -42,17 +42,17 @@ namespace Roland
                 // Queued rather than run now, so the extra hit resolves after the current skill
                 // finishes.
                 BattleSystem.DelayInput(PlusHit(Plus));
-                flag = 1;
+                followUpQueued = 1;
             }
             else
-                flag = 0;
+                followUpQueued = 0;
         }
         public override void SkillKill(SkillParticle SP)
         {
             base.SkillKill(SP);
-            // A kill right after a single-target use finds flag set and queues nothing, so one
-            // skill use never queues two extra hits.
-            if (flag == 0)
+            // A kill right after a single-target use finds followUpQueued set and queues nothing,
+            // so one skill use never queues two extra hits.
+            if (followUpQueued == 0)
             {
                 Skill Plus = Skill.TempSkill("S_Roland_8_Plus", BChar, BChar.MyTeam);
 
@@ -62,7 +62,7 @@ namespace Roland
 
                 Plus.isExcept = true;
                 Plus.FreeUse = true; BattleSystem.DelayInput(PlusHit(Plus));
-                flag = 1;
+                followUpQueued = 1;
             }
         }
         public IEnumerator PlusHit(Skill AttackSkill)
